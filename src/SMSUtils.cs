@@ -23,9 +23,7 @@ namespace TELVILIO.Utils
 
                     client.BaseAddress = new Uri(url);
 
-                    // Values go into the query string unescaped, so a message containing '&' or
-                    // '#' is cut short or split.
-                    var response = await client.GetAsync(string.Format("sendsms_url.html?Username={0}&Password={1}&From={2}&To={3}&Message={4}", username, password, mask, ContactNo, Message));
+                    var response = await client.GetAsync(string.Format("sendsms_url.html?Username={0}&Password={1}&From={2}&To={3}&Message={4}", Uri.EscapeDataString(username), Uri.EscapeDataString(password), Uri.EscapeDataString(mask), Uri.EscapeDataString(ContactNo), Uri.EscapeDataString(Message)));
                     if (response.IsSuccessStatusCode)
                     {
                         var result =  await response.Content.ReadAsStringAsync();
@@ -64,7 +62,7 @@ namespace TELVILIO.Utils
                        
                         // A positive port value makes the recipient go through ToLong, so
                         // "0300-123" style input is sent as a plain number.
-                        var response = await client.GetAsync(string.Format(pattern,username,password,mask, (configuration.port.ToInt() > 0 ? string.Format("{0}", configuration.msgto.ToLong()) : configuration.msgto),configuration.message));
+                        var response = await client.GetAsync(string.Format(pattern,Uri.EscapeDataString(username),Uri.EscapeDataString(password),Uri.EscapeDataString(mask), Uri.EscapeDataString(configuration.port.ToInt() > 0 ? string.Format("{0}", configuration.msgto.ToLong()) : configuration.msgto),Uri.EscapeDataString(configuration.message)));
                         // Any 2xx reply counts as sent; the body is not read.
                         if (response.IsSuccessStatusCode)
                             return true;
@@ -84,18 +82,18 @@ namespace TELVILIO.Utils
             // configurations use the pattern-based Send.
             if (configuration.isdefaultacct)
             {
-                var url = string.Format("https://telenorcsms.com.pk:27677/corporate_sms2/api/auth.jsp?msisdn={0}&password={1}", "SMS_ACCOUNT_MSISDN", "SMS_ACCOUNT_PASSWORD");
+                var baseUrl = ConfigurationManager.AppSettings["smsDefaultUrl"] ?? "https://telenorcsms.com.pk:27677";
+                var url = string.Format("{0}/corporate_sms2/api/auth.jsp?msisdn={1}&password={2}", baseUrl, "SMS_ACCOUNT_MSISDN", "SMS_ACCOUNT_PASSWORD");
                 // This call blocks the caller because it runs synchronously before the first
                 // await.
                 var sessionid = sendRequest(url);
 
                 if(sessionid != null)
                 {
-                    var msg = string.Format("https://telenorcsms.com.pk:27677/corporate_sms2/api/sendsms.jsp?session_id={0}&text={1}&to={2}&mask={3}", sessionid, configuration.message,
-                        string.Format("92{0}", configuration.msgto.ToLong()),configuration.mask);
+                    var msg = string.Format("{0}/corporate_sms2/api/sendsms.jsp?session_id={1}&text={2}&to={3}&mask={4}", baseUrl, sessionid, Uri.EscapeDataString(configuration.message),
+                        string.Format("92{0}", configuration.msgto.ToLong()),Uri.EscapeDataString(configuration.mask));
                     var msgId = await Task.Run(() => sendRequest(msg));
-                    // Returns true once a session was obtained, whatever the send reply held.
-                    rtnValue = true;
+                    rtnValue = msgId != null;
                 }                
             }
             else rtnValue = await Send(configuration);
