@@ -108,8 +108,8 @@ namespace TELVILIO.Utils
             string response = null;
             try
             {
-                WebClient wc = new WebClient();
-                response = wc.DownloadString(url);
+                using (WebClient wc = new WebClient())
+                    response = wc.DownloadString(url);
                 XmlDocument xmldoc = new XmlDocument();
                 // A null resolver stops the parser from fetching external DTDs or entities.
                 xmldoc.XmlResolver = null;
