@@ -37,7 +37,6 @@ namespace TELVILIO.Utils
                 }
             }
             catch { throw; }
-            finally { }
         }
 
         /// <summary>
@@ -72,7 +71,6 @@ namespace TELVILIO.Utils
                 else return false;
             }
             catch { throw; }
-            finally { }
         }
 
         public static async Task<bool> SendV2(dtosmsConfig configuration)
@@ -121,8 +119,7 @@ namespace TELVILIO.Utils
                 if (responseStatus.Count > 0 && responseStatus[0].InnerText == "Error")
                     return null;
 
-                response = data[0].InnerText;
-                return response;
+                return data[0].InnerText;
             }
             catch (Exception ex)
             {
