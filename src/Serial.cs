@@ -1,4 +1,3 @@
-using System.Drawing.Printing;
 using System.IO.Ports;
 using System.Text;
 
