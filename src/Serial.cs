@@ -17,8 +17,7 @@ namespace TELVILIO.Utils
         {
             // Frames the payload between STX and ETX so the panel can find where a message starts
             // and ends.
-            string str = '\x02' + Data + '\x03';
-            Send(str, Port, 1200, 8, Parity.None, StopBits.One, Handshake.None);
+            Send('\x02' + Data + '\x03', Port, 1200, 8, Parity.None, StopBits.One, Handshake.None);
         }
 
         public static void Send(string Data, SerialPortName Port, int BaudRate, int DataBits, Parity parity, StopBits StopBits, Handshake handshake)
